@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class CloudControl : MonoBehaviour {
+
+	private Transform[] clouds;
+
+	private float minSpeed = 1;
+	private float maxSpeed = 2;
+	private float xDeviation_Min = -10;
+	private float xDeviation_Max = 10;
+	private float yDeviation_Min = -15;
+	private float yDeviation_Max = 15;
+	private float zDeviation_Min = -10;
+	private float zDeviation_Max = 10;
+
+	// Use this for initialization
+	void Start () {
+		clouds = new Transform[transform.childCount];
+		for (int i = 0; i < clouds.Length; i ++)
+		{
+			clouds[i] = transform.GetChild(i);
+		}
+
+		foreach (Transform cloud in clouds)
+		{
+			// Offsets are applied before the limits are read, so the limits include the random
+			// shift.
+			cloud.position += new Vector3 (Random.Range(xDeviation_Min, xDeviation_Max), Random.Range(yDeviation_Min, yDeviation_Max), Random.Range(zDeviation_Min, zDeviation_Max));
+			// Every cloud wraps from the last child's x to the first child's x, so children are
+			// expected ordered from right to left.
+			cloud.GetComponent<Cloud>().SetLimits(Random.Range(minSpeed, maxSpeed), clouds[clouds.Length - 1].position.x, clouds[0].position.x);
+		}
+	}
+}
