@@ -15,6 +15,8 @@ public class SettingsMenuScript : MonoBehaviour {
     {
 		playerPrefsData = GameObject.FindGameObjectWithTag("Cake").GetComponent<PlayerPrefsData>();
 		soundEffects = GameObject.FindGameObjectWithTag("Sound").GetComponent<SoundEffects>();
+		musicSlider.value = playerPrefsData.GetMusicLevel();
+		soundSlider.value = playerPrefsData.GetSoundLevel();
 	}
 	
 	public void MusicSliderChange()
