@@ -100,6 +100,8 @@ namespace Host
 				line += " text=\"" + go.GetComponent<UILabel>().text + "\"";
 			if (go.GetComponent<UISlider>() != null)
 				line += " value=" + go.GetComponent<UISlider>().value.ToString("F2", CultureInfo.InvariantCulture);
+			if (go.GetComponent<UITexture>() != null)
+				line += " texture=" + go.GetComponent<UITexture>().enabled;
 			if (go.GetComponent<UIButton>() != null)
 				line += " isEnabled=" + go.GetComponent<UIButton>().isEnabled;
 			Engine.Log(line);
