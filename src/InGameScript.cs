@@ -284,7 +284,8 @@ public class InGameScript : MonoBehaviour
 	
 	public void Respawn()
 	{
-		
+		crashed.SetActive(false);
+		GameObject.FindGameObjectWithTag("GameController").GetComponent<LevelManager>().RespawnLevel();
 	}
 	
 	public void ClickMoreGames()

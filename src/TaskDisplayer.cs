@@ -35,5 +35,6 @@ public class TaskDisplayer : MonoBehaviour
 			gameObject.SetActive(false);
 			return;
 		}
+		taskText.text = count.ToString();
 	}
 }

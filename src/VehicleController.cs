@@ -26,7 +26,7 @@ public class VehicleController : MonoBehaviour {
 	public float maxSpeed = 36.0f;
 	public float acceleration = 12.0f;
 	public float brakeDeceleration = 25.0f;
-	public float rollDeceleration = 4.0f;
+	public float rollDeceleration = 10.0f;
 	public float boostSpeed = 15.0f;
 	/// <summary>
 	/// A full boost bar lasts two seconds; one pickup fills a quarter of it.

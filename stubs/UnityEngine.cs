@@ -39,6 +39,8 @@ namespace UnityEngine
 			if (IsNull(o) || o.pendingDestroy)
 				return;
 			o.pendingDestroy = true;
+			if (o is GameObject)
+				Engine.Tree((GameObject)o).ForEach(g => g.pendingDestroy = true);
 			Engine.destroyQueue.Add(o);
 		}
 
