@@ -17,7 +17,7 @@ namespace Host
 			int index = level - 1;
 			bool crush = index % 6 == 4, jump = index % 6 == 5;
 			// The rider's top speed rises with the AI riders' speeds.
-			float speed = 36 + 1.5f * index;
+			float speed = 40 + 1.5f * index;
 			GameObject ui = Common();
 			GameObject controller = Obj("GameController", tag: "GameController");
 			InGameScript game = controller.Add<InGameScript>();

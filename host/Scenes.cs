@@ -217,9 +217,67 @@ namespace Host
 			button.Add<LevelLockSwitch>();
 		}
 
+		/// <summary>LevelCompleteMenu (isWin, with the slot machine) or LevelFailMenu.</summary>
 		static void LevelEnd(bool isWin)
 		{
-			Common();
+			GameObject ui = Common();
+			LevelEndMenuScript end = Obj("LevelEndController", ui).Add<LevelEndMenuScript>();
+			end.isWin = isWin;
+			GameObject menu = Obj("LevelEndMenu", ui);
+			end.position = Label("Position", menu);
+			end.prizeMoney = Label("Prize", menu);
+			end.levelMoney = Label("LevelMoney", menu);
+			end.totalMoney = Label("TotalMoney", menu);
+			end.raceEnd = Label("RaceEnd", menu, isWin ? "Race won" : "Race lost").gameObject;
+			end.crushEnd = Obj("CrushEnd", menu);
+			end.crushCurrent = Label("CrushCurrent", end.crushEnd);
+			end.crushTarget = Label("CrushTarget", end.crushEnd);
+			end.jumpEnd = Obj("JumpEnd", menu);
+			end.jumpCurrent = Label("JumpCurrent", end.jumpEnd);
+			end.jumpTarget = Label("JumpTarget", end.jumpEnd);
+			end.ClaimDoubleBtn = Obj("ClaimDouble", menu);
+			foreach (string button in new[] { "Restart", "Next", "Home" })
+				Obj(button, menu).Add<UIButton>();
+			GameObject garage = Obj("Garage", menu);
+			garage.Add<UIButton>();
+			GarageBlink blink = garage.Add<GarageBlink>();
+			blink.levelFail = !isWin;
+			blink.normal = Obj("Normal", garage);
+			blink.blink = Obj("Blink", garage, active: false);
+			blink.bikeReady = Label("BikeReady", garage, "New bike ready!", false).gameObject;
+			DisableButton garageShown = Obj("GarageHolder", menu).Add<DisableButton>();
+			garageShown.button = garage;
+			garageShown.level = 1;
+			if (!isWin)
+				return;
+
+			GameObject prizeFlash = Label("PrizeFlash", menu, "Prize!").gameObject;
+			prizeFlash.Add<TweenScale>().from = Vector3.zero;
+			prizeFlash.Add<AutoScaleDisappear>();
+			Obj("NextArrow", menu).Add<UITexture>().gameObject.Add<BlinkUITexture>();
+			StarAnim stars = Obj("Stars", menu).Add<StarAnim>();
+			stars.stars = new GameObject[3];
+			for (int i = 0; i < 3; i++)
+			{
+				stars.stars[i] = Obj("Star" + (i + 1), stars.gameObject);
+				PlaySoundWithDelay sound = stars.stars[i].Add<PlaySoundWithDelay>();
+				sound.audioSource = stars.stars[i].Add<AudioSource>();
+				sound.particles = Obj("Sparkle", stars.stars[i], active: false);
+				sound.delay = 0.5f * (i + 1);
+			}
+
+			GameObject slotObject = Obj("SlotMachine", ui);
+			SlotMachine slot = slotObject.Add<SlotMachine>();
+			slot.levelCompleteMenu = menu;
+			slot.spinMenu = Obj("SpinMenu", ui);
+			slot.spinPrizeUI = Obj("SpinPrizeUI", ui);
+			for (int i = 0; i < 3; i++)
+				slot.rolls[i] = Obj("Roll" + (i + 1), slot.spinMenu).transform;
+			slot.handle = Obj("Handle", slot.spinMenu).Add<Animation>();
+			string[] prizes = { "CoinPrize", "MagnetPrize", "BoostPrize", "UpgradePrize", "SuperTruck1Prize", "SuperTruck2Prize" };
+			for (int i = 0; i < prizes.Length; i++)
+				slot.prizeDisplay[i] = i == 0 ? Label(prizes[i], slot.spinPrizeUI).gameObject : Obj(prizes[i], slot.spinPrizeUI);
+			slot.noPrize = Label("NoPrize", slot.spinPrizeUI, "No prize").gameObject;
 		}
 	}
 }

@@ -10,7 +10,8 @@ public class StarAnim : MonoBehaviour {
 
 	void OnEnable()
 	{
-
+		for (int i = 0; i < stars.Length; i++)
+			stars[i].SetActive(i < iStars);
 	}
 
 	// Update is called once per frame

@@ -14,7 +14,7 @@ public class RaceTests
 
 	public const string Go = "send GameController PressAccelerate";
 	/// <summary>From Go, the frames until the rider is in the air over the first drop, and over the third (after the checkpoint).</summary>
-	public const string ToFirstDrop = "frames 460", ToThirdDrop = "frames 905";
+	public const string ToFirstDrop = "frames 445", ToThirdDrop = "frames 845";
 
 	/// <summary>The x of each StuntCheck line printed, in order.</summary>
 	public static float[] Xs(string output)
