@@ -123,6 +123,7 @@ public class RaceTests
 		Game game = new Game();
 		string output = game.Run(ToLevel(1, Go, ToFirstDrop, "send GameController PressStunt1", "frames 10", "send GameController ReleaseStunt1", "frames 1000"));
 		Assert.Contains("Loaded scene 3 LevelCompleteMenu", output);
+		Assert.Equal(300 + 300, game.SavedInt("TotalMoney"));
 		Assert.Equal(1, game.SavedInt("UnlockedLevelCount"));
 		Assert.Equal(1, game.SavedInt("Task_0_0"));
 		Assert.Equal(0, game.SavedInt("Task_0_1"));
