@@ -147,7 +147,7 @@ public class VehicleController : MonoBehaviour {
 	/// </summary>
 	void FinishLevel(){
 		isControllable = false;
-		body.drag = 2.0f;
+		body.velocity = Vector3.zero;
 		bool win;
 		if (GlobalVars.bCrushCars)
 			win = levelManager.GetCrushWinStatus ();
