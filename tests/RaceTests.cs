@@ -42,6 +42,7 @@ public class RaceTests
 		Assert.Contains("Task2 [Untagged] (0.00, 0.00, 0.00) text=\"1\"", output);
 		Assert.Contains("StuntPopup1", output);
 		Assert.Contains("Money [Untagged] (0.00, 0.00, 0.00) text=\"$ 60\"", output);
+		Assert.Contains("BoostBar [Untagged] (300.00, 0.00, 0.00) value=0.25", output);
 		Assert.Equal(1, game.SavedInt("StuntsPerformed"));
 		Assert.Equal(6, game.SavedInt("CoinsCollected"));
 	}
@@ -101,11 +102,22 @@ public class RaceTests
 		Game game = new Game();
 		game.Save("TotalMoney=600");
 		string output = game.Run(ToLevel(1, Go, "frames 300", "tree StuntCheck", "send GameController SetBoost2xMultiplier", "tree ShopMoney",
-			"send GameController CloseShop", "frames 300", "tree StuntCheck"));
+			"send GameController CloseShop", "frames 450", "tree StuntCheck", "tree BoostBar"));
+		Assert.Contains("value=0.50", output);
 		Assert.Contains("ShopMoney [Untagged] (0.00, 0.00, 0.00) text=\"100\"", output);
 		Assert.Equal(100, game.SavedInt("TotalMoney"));
 		Assert.Equal(0, Xs(output)[0]);
 		Assert.True(Xs(output)[1] > 10);
+	}
+
+	[Fact]
+	public void TheCoinMagnetPullsCoinsToTheRider()
+	{
+		Game game = new Game();
+		game.Save("TotalMoney=600");
+		string output = game.Run(ToLevel(1, "send GameController SetCoinMagnet", "send GameController CloseShop", Go, "frames 275", "tree Levels"));
+		Assert.Equal(400, game.SavedInt("TotalMoney"));
+		Assert.Matches(@"Coin \[Coin\] \(4[0-4]\.", output);
 	}
 
 	[Fact]
