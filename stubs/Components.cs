@@ -26,11 +26,10 @@ namespace UnityEngine
 		public float volume = 1;
 		public bool mute;
 		public bool isPlaying;
-		public AudioClip lastOneShot;
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip) { lastOneShot = clip; }
+		public void PlayOneShot(AudioClip clip) { }
 	}
 
 	public class Animation : Behaviour

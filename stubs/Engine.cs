@@ -471,7 +471,6 @@ namespace UnityEngine
 
 		static string Get(string key) { string v; return values != null && values.TryGetValue(key, out v) ? v : null; }
 
-		public static bool HasKey(string key) { return Get(key) != null; }
 		public static int GetInt(string key, int defaultValue = 0) { int v; return int.TryParse(Get(key), out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static float GetFloat(string key, float defaultValue = 0) { float v; return float.TryParse(Get(key), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out v) ? v : defaultValue; }

@@ -93,7 +93,20 @@ public class RaceTests
 	{
 		Game game = new Game();
 		game.Save("TotalMoney=" + money);
-		Assert.Contains(shown, game.Run(ToLevel(1, "tree PowerupMenu")));
+		string output = game.Run(ToLevel(1, "tree PowerupMenu"));
+		Assert.Contains(shown, output);
+		Assert.DoesNotContain("  Free", output);
+	}
+
+	[Fact]
+	public void WhenAnAdIsReadyTheShopOffersAFreePowerUpThatClosesIt()
+	{
+		Game game = new Game { adReady = true };
+		game.Save("TotalMoney=600");
+		string output = game.Run(ToLevel(1, "tree PowerupMenu", "send GameController FreeDJBtn", "tree PowerupMenu"));
+		Assert.Matches("  Free(Boost|Magnet) \\[", output);
+		Assert.EndsWith("no such object: PowerupMenu\n", output);
+		Assert.Equal(600, game.SavedInt("TotalMoney"));
 	}
 
 	[Fact]
