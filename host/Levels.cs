@@ -17,7 +17,7 @@ namespace Host
 			int index = level - 1;
 			bool crush = index % 6 == 4, jump = index % 6 == 5;
 			// The rider's top speed rises with the AI riders' speeds.
-			float speed = 40 + 1.5f * index;
+			float speed = 34 + 1.8f * index;
 			GameObject ui = Common();
 			GameObject controller = Obj("GameController", tag: "GameController");
 			InGameScript game = controller.Add<InGameScript>();
@@ -212,7 +212,7 @@ namespace Host
 					Pickup(levels, "Crate", "Breakable", x + 10, top, 1.5f);
 				}
 			}
-			foreach (float x in new[] { 100f, 300f, 500f })
+			foreach (float x in new[] { 100f, 300f, 580f })
 				Pickup(levels, "BoostPickup", "Boost", x, -DropHeight * (int)(x / DropLength), 2);
 			Pickup(levels, "AutoBoost", "Boost", 250, -DropHeight, 2, 0.65f, 0.7f).Add<AutoBoost>();
 			Pickup(levels, "AIStatusChange", "AIStatusChange", 450, -DropHeight * 2, 2, 0.65f, 0.7f);

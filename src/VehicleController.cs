@@ -24,7 +24,7 @@ public class VehicleController : MonoBehaviour {
 	public BreakBike breakBike;
 	public CameraTarget cameraTarget;
 	public float maxSpeed = 36.0f;
-	public float acceleration = 12.0f;
+	public float acceleration = 40.0f;
 	public float brakeDeceleration = 25.0f;
 	public float rollDeceleration = 10.0f;
 	public float boostSpeed = 15.0f;

@@ -7,7 +7,7 @@ public class LevelEndTests
 	/// <summary>Level 1 won in first place with one stunt (one star), ending on LevelCompleteMenu.</summary>
 	static string[] WinLevel(int level, params string[] more)
 	{
-		return ToLevel(level, new[] { Go, ToFirstDrop, "send GameController PressStunt1", "frames 10", "send GameController ReleaseStunt1", "frames 1000" }.Concat(more).ToArray());
+		return ToLevel(level, new[] { Go, ToFirstDrop, "send GameController PressStunt1", "frames 10", "send GameController ReleaseStunt1", "frames 1100" }.Concat(more).ToArray());
 	}
 
 	[Fact]

@@ -8,13 +8,14 @@ public class RaceTests
 	public static string[] ToLevel(int level, params string[] more)
 	{
 		string[] start = { "frames 10", "send MenuController ClickPlayFromMenu", "frames 2", "send SelectionController LevelSelection", "frames 2" };
-		return start.Concat(level > 5 ? new[] { "send SelectionController RightPressed" } : new string[0])
+		int pages = level < 6 ? 0 : System.Math.Min(4, (level - 6) / 6 + 1);
+		return start.Concat(Enumerable.Repeat("send SelectionController RightPressed", pages))
 			.Concat(new[] { "send Level_" + level + " LoadLevel", "frames 5" }).Concat(more).ToArray();
 	}
 
 	public const string Go = "send GameController PressAccelerate";
 	/// <summary>From Go, the frames until the rider is in the air over the first drop, and over the third (after the checkpoint).</summary>
-	public const string ToFirstDrop = "frames 445", ToThirdDrop = "frames 845";
+	public const string ToFirstDrop = "frames 420", ToThirdDrop = "frames 890";
 
 	/// <summary>The x of each StuntCheck line printed, in order.</summary>
 	public static float[] Xs(string output)
@@ -128,7 +129,7 @@ public class RaceTests
 	{
 		Game game = new Game();
 		game.Save("TotalMoney=600");
-		string output = game.Run(ToLevel(1, "send GameController SetCoinMagnet", "send GameController CloseShop", Go, "frames 275", "tree Levels"));
+		string output = game.Run(ToLevel(1, "send GameController SetCoinMagnet", "send GameController CloseShop", Go, "frames 232", "tree Levels"));
 		Assert.Equal(400, game.SavedInt("TotalMoney"));
 		Assert.Matches(@"Coin \[Coin\] \(4[0-4]\.", output);
 	}
@@ -146,7 +147,8 @@ public class RaceTests
 	public void FinishingAheadOfTheAIWinsAndSavesTheLevel()
 	{
 		Game game = new Game();
-		string output = game.Run(ToLevel(1, Go, ToFirstDrop, "send GameController PressStunt1", "frames 10", "send GameController ReleaseStunt1", "frames 1000"));
+		string output = game.Run(ToLevel(1, Go, ToFirstDrop, "send GameController PressStunt1", "frames 10", "send GameController ReleaseStunt1", "frames 700", "tree BoostBar", "frames 400"));
+		Assert.Contains("BoostBar [Untagged] (300.00, 0.00, 0.00) value=0.75", output);
 		Assert.Contains("Loaded scene 3 LevelCompleteMenu", output);
 		Assert.Equal(300 + 300, game.SavedInt("TotalMoney"));
 		Assert.Equal(1, game.SavedInt("UnlockedLevelCount"));
@@ -166,12 +168,12 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void AWinNeverLowersTheUnlockedCount()
+	public void TheLastRaceIsWonByHoldingTheAcceleratorAndTheWinNeverLowersTheUnlockedCount()
 	{
 		Game game = new Game();
-		game.Save("UnlockedLevelCount=5");
-		game.Run(ToLevel(1, Go, "frames 1500"));
-		Assert.Equal(5, game.SavedInt("UnlockedLevelCount"));
+		game.Save("UnlockedLevelCount=29");
+		Assert.Contains("Loaded scene 3 LevelCompleteMenu", game.Run(ToLevel(28, Go, "frames 1000")));
+		Assert.Equal(29, game.SavedInt("UnlockedLevelCount"));
 		Assert.Equal(1, game.SavedInt("Achievement_0"));
 	}
 
