@@ -174,7 +174,7 @@ public class PlayerPrefsData : MonoBehaviour {
 
 	/// <summary>
 	/// -1 when today is claimed already; the next streak day when the last claim was yesterday,
-	/// capped at the last panel; else 1, a new streak.
+	/// day 1 again after the last panel; else 1, a new streak.
 	/// </summary>
 	public int CalculateBonusDays(int year, int month, int day){
 		DateTime today = new DateTime (year, month, day);
@@ -182,7 +182,7 @@ public class PlayerPrefsData : MonoBehaviour {
 		if (claimed == today.ToString ("yyyy-MM-dd"))
 			return -1;
 		if (claimed == today.AddDays (-1).ToString ("yyyy-MM-dd"))
-			return Math.Min (GetBonusDays () + 1, iMaxBonusDays);
+			return GetBonusDays () < iMaxBonusDays ? GetBonusDays () + 1 : 1;
 		return 1;
 	}
 }

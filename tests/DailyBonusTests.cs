@@ -15,12 +15,13 @@ public class DailyBonusTests
 	}
 
 	[Theory]
-	[InlineData(-1, 3, 200)]
-	[InlineData(-2, 1, 100)]
-	public void TheStreakGoesOnFromYesterdayAndStartsAgainAfterAMissedDay(int lastClaim, int day, int pay)
+	[InlineData(2, -1, 3, 200)]
+	[InlineData(2, -2, 1, 100)]
+	[InlineData(5, -1, 1, 100)]
+	public void TheStreakGoesOnFromYesterdayAndStartsAgainAfterAMissedDayOrTheLastPanel(int days, int lastClaim, int day, int pay)
 	{
 		Game game = new Game();
-		game.Save("BonusDays=2", "BonusDate=" + Game.Day(lastClaim));
+		game.Save("BonusDays=" + days, "BonusDate=" + Game.Day(lastClaim));
 		string output = game.Run("frames 10", "tree Board", "send DailyBonus ClaimBonus");
 		Assert.Contains("Bonus" + day + " [Untagged] (0.00, 0.00, 0.00)\n    Claimed", output);
 		Assert.Contains("Bonus" + (day + 1) + " [Untagged] (0.00, 0.00, 0.00)\n    Locked", output);
