@@ -17,6 +17,7 @@ public class SettingsMenuScript : MonoBehaviour {
 		soundEffects = GameObject.FindGameObjectWithTag("Sound").GetComponent<SoundEffects>();
 		musicSlider.value = playerPrefsData.GetMusicLevel();
 		soundSlider.value = playerPrefsData.GetSoundLevel();
+		soundEffects.SetSoundVolume();
 	}
 	
 	public void MusicSliderChange()
