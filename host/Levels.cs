@@ -267,7 +267,7 @@ namespace Host
 		{
 			GameObject clouds = Obj("Clouds", y: 40);
 			for (int i = 0; i < 3; i++)
-				Obj("Cloud" + (i + 1), clouds, 300 - 150 * i).Add<Cloud>();
+				Obj("Cloud" + (i + 1), clouds, 150 * i).Add<Cloud>();
 			clouds.Add<CloudControl>();
 			Obj("Boat", Obj("Sea", y: -60, z: 200)).Add<Boat>();
 			PingPongAxis flag = Obj("Flag", y: 8, z: 3).Add<PingPongAxis>();

@@ -25,6 +25,9 @@ namespace Host
 			if (words.Length == 0)
 				return;
 			string rest = line.Substring(words[0].Length).Trim();
+			// Unity starts a scene's scripts before it delivers any input.
+			if (words[0] == "key" || words[0] == "send" || words[0] == "slider")
+				Engine.RunStarts();
 			switch (words[0])
 			{
 			case "frames":

@@ -26,8 +26,8 @@ public class CloudControl : MonoBehaviour {
 			// Offsets are applied before the limits are read, so the limits include the random
 			// shift.
 			cloud.position += new Vector3 (Random.Range(xDeviation_Min, xDeviation_Max), Random.Range(yDeviation_Min, yDeviation_Max), Random.Range(zDeviation_Min, zDeviation_Max));
-			// Every cloud wraps from the last child's x to the first child's x, so children are
-			// expected ordered from right to left.
+			// Every cloud wraps from the first child's x back to the last child's x, so children
+			// are expected ordered from left to right.
 			cloud.GetComponent<Cloud>().SetLimits(Random.Range(minSpeed, maxSpeed), clouds[clouds.Length - 1].position.x, clouds[0].position.x);
 		}
 	}

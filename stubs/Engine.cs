@@ -241,7 +241,7 @@ namespace UnityEngine
 						Send(b, method, null);
 		}
 
-		static void RunStarts()
+		public static void RunStarts()
 		{
 			bool again = true;
 			while (again)
