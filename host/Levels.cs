@@ -16,7 +16,8 @@ namespace Host
 		{
 			int index = level - 1;
 			bool crush = index % 6 == 4, jump = index % 6 == 5;
-			// The rider's top speed rises with the AI riders' speeds.
+			// The rider's top speed rises with the AI riders' speeds, so that holding the accelerator
+			// from Go finishes in the first three whatever speeds LevelManager draws.
 			float speed = 34 + 1.8f * index;
 			GameObject ui = Common();
 			GameObject controller = Obj("GameController", tag: "GameController");
