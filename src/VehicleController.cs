@@ -72,7 +72,8 @@ public class VehicleController : MonoBehaviour {
 		if (!isReady || !isControllable || crashed || bFinished)
 			return;
 		float speed = body.velocity.x;
-		if (inGameScript.bAccelerate) {
+		// The brake outweighs the accelerator.
+		if (inGameScript.bAccelerate && !inGameScript.bBrake) {
 			speed = Mathf.Min (speed + acceleration * Time.deltaTime, maxSpeed);
 			soundEffects.Play_BikeMove ();
 		} else {

@@ -24,14 +24,16 @@ public class RaceTests
 	}
 
 	[Fact]
-	public void TheRiderMovesOnlyAfterTheCountdownAndOnlyWhileAccelerating()
+	public void TheRiderMovesOnlyAfterTheCountdownAndOnlyWhileAcceleratingAndTheBrakeOutweighsTheAccelerator()
 	{
 		float[] x = Xs(new Game().Run(ToLevel(1, Go, "frames 140", "tree StuntCheck", "frames 100", "tree StuntCheck",
+			"send GameController PressBrake", "frames 25", "tree StuntCheck", "frames 25", "tree StuntCheck", "send GameController ReleaseBrake", "frames 50",
 			"send GameController ReleaseAccelerate", "frames 200", "tree StuntCheck", "frames 50", "tree StuntCheck")));
 		Assert.Equal(0, x[0]);
 		Assert.True(x[1] > 5);
-		Assert.True(x[2] > x[1]);
-		Assert.Equal(x[2], x[3]);
+		Assert.True(x[3] - x[2] < x[2] - x[1]);
+		Assert.True(x[4] > x[3]);
+		Assert.Equal(x[4], x[5]);
 	}
 
 	[Fact]
