@@ -197,6 +197,7 @@ public class LevelEndMenuScript : MonoBehaviour {
 	}
 	
 	public void MoreGames() {
+		Application.OpenURL("market://search?q=pub:Example Studio");
 
 		
 	}

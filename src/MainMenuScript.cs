@@ -148,10 +148,12 @@ public class MainMenuScript : MonoBehaviour {
 	
 	public void ClickMoreGames()
 	{
+		Application.OpenURL("market://search?q=pub:Example Studio");
 	}
 	
 	public void ClickRate()
 	{
+		Application.OpenURL("market://details?id=com.examplestudio.SwiftMonsterTruck3D");
 	}
 	
 	public void ClickSettings()

@@ -35,13 +35,14 @@ public class LevelEndTests
 	}
 
 	[Fact]
-	public void TheFailMenuShowsThePlaceAndPaysNoPrize()
+	public void TheFailMenuShowsThePlaceAndPaysNoPrizeAndMoreGamesOpensItsPage()
 	{
 		Game game = new Game();
-		string output = game.Run(ToLevel(1, "frames 800", Go, "frames 1500", "tree LevelEndMenu"));
+		string output = game.Run(ToLevel(1, "frames 800", Go, "frames 1500", "tree LevelEndMenu", "send LevelEndController MoreGames"));
 		Assert.Contains("Loaded scene 4 LevelFailMenu", output);
 		Assert.Matches("Position \\[Untagged\\] \\(0.00, 0.00, 0.00\\) text=\"[45]th...\"", output);
 		Assert.Equal(300, game.SavedInt("TotalMoney"));
+		Assert.EndsWith("Application.OpenURL market://search?q=pub:Example Studio\n", output);
 	}
 
 	[Fact]

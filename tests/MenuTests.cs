@@ -7,12 +7,13 @@ public class MenuTests
 	static int Count(string text, string part) { return Regex.Matches(text, Regex.Escape(part)).Count; }
 
 	[Fact]
-	public void StartLoadsTheMainMenuWhoseButtonsSlideIn()
+	public void StartLoadsTheMainMenuWhoseButtonsSlideInAndRateAndMoreGamesOpenTheirPages()
 	{
-		string output = new Game().Run("frames 8", "tree Play", "frames 40", "tree Play");
+		string output = new Game().Run("frames 8", "tree Play", "frames 40", "tree Play", "send MenuController ClickRate", "send MenuController ClickMoreGames");
 		Assert.Contains("Loaded scene 0 Splash\nLoaded scene 1 MainMenu", output);
 		Assert.Contains("Play [Untagged] (-800.00, 150.00", output);
 		Assert.Contains("Play [Untagged] (-200.00, 150.00", output);
+		Assert.Contains("Application.OpenURL market://details?id=com.examplestudio.SwiftMonsterTruck3D\nApplication.OpenURL market://search?q=pub:Example Studio", output);
 	}
 
 	[Fact]
