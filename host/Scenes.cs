@@ -192,7 +192,10 @@ namespace Host
 			}
 		}
 
-		/// <summary>Child 0 holds the stars, child 1 is the lock that LevelLockSwitch shows on a locked level.</summary>
+		/// <summary>
+		/// Child 0 holds the stars, child 1 is the icon that LevelLockSwitch shows on an open level and
+		/// child 2 the lock that its own LevelLockSwitch shows on a locked level.
+		/// </summary>
 		static void LevelButton(GameObject page, int level, int index)
 		{
 			GameObject button = Obj("Level_" + level, page, -300 + 100 * index);
@@ -203,8 +206,10 @@ namespace Host
 				starObject.Add<UITexture>();
 				starObject.Add<LevelStarStatus>().starNumber = star;
 			}
+			Obj("Icon", button);
 			GameObject lockIcon = Obj("Level_Lock", button);
 			lockIcon.Add<LevelLockStatus>().scaleTime = 0.2f;
+			lockIcon.Add<LevelLockSwitch>().isLock = true;
 			LockBlink lockBlink = lockIcon.Add<LockBlink>();
 			lockBlink.tweenColor = lockIcon.Add<TweenColor>();
 			lockBlink.tweenScale = lockIcon.Add<TweenScale>();

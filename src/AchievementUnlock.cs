@@ -43,7 +43,7 @@ public class AchievementUnlock : MonoBehaviour
 			achievementHolder.transform.localPosition -= new Vector3(0, 10, 0);
 			yield return null;
 		}
-		transform.localPosition = new Vector3(0, -150, 0);
+		achievementHolder.transform.localPosition = new Vector3(0, -150, 0);
 		
 		yield return new WaitForSeconds(1.5f);
 		

@@ -19,13 +19,13 @@ public class CloudControl : MonoBehaviour {
 		for (int i = 0; i < clouds.Length; i ++)
 		{
 			clouds[i] = transform.GetChild(i);
+			// Offsets are applied before the limits are read, so the limits include the random
+			// shift.
+			clouds[i].position += new Vector3 (Random.Range(xDeviation_Min, xDeviation_Max), Random.Range(yDeviation_Min, yDeviation_Max), Random.Range(zDeviation_Min, zDeviation_Max));
 		}
 
 		foreach (Transform cloud in clouds)
 		{
-			// Offsets are applied before the limits are read, so the limits include the random
-			// shift.
-			cloud.position += new Vector3 (Random.Range(xDeviation_Min, xDeviation_Max), Random.Range(yDeviation_Min, yDeviation_Max), Random.Range(zDeviation_Min, zDeviation_Max));
 			// Every cloud wraps from the first child's x back to the last child's x, so children
 			// are expected ordered from left to right.
 			cloud.GetComponent<Cloud>().SetLimits(Random.Range(minSpeed, maxSpeed), clouds[clouds.Length - 1].position.x, clouds[0].position.x);

@@ -44,6 +44,7 @@ public class DailyBonus : MonoBehaviour
                 // Twice the plain reward: day 2 pays (2*50+50)*2 = 300.
                 playerPrefsData.IncrementTotalMoney((iBonusDays * 50 + 50) * 2);
                 playerPrefsData.SetBonusDays(iBonusDays, currentDate.Year, currentDate.Month, currentDate.Day);
+                gameObject.SetActive(false);
             }
             else
             {
@@ -84,10 +85,9 @@ public class DailyBonus : MonoBehaviour
 	public void ClaimBonusDouble()
 	{
         
+        // The reward is paid and the board hidden in the ad callback, so a failed ad leaves the
+        // board up.
         OpenAd();
-        
-        // Hidden before the ad reports back; the reward is paid in the ad callback, not here.
-        gameObject.SetActive(false);
     }
 	
 	public void ClaimBonus()

@@ -145,8 +145,10 @@ public class LevelEndMenuScript : MonoBehaviour {
 	private void check_fail()
 	{
 		Debug.Log ("home_mfzs_check_fail111111111111");
-		// Unlike check_success this does not guard against a null button.
-		ClaimDoubleBtn.gameObject.SetActive(false);
+		if(ClaimDoubleBtn!=null)
+		{
+			ClaimDoubleBtn.gameObject.SetActive(false);
+		}
 	}
 	
 	private void video_success()

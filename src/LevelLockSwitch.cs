@@ -15,7 +15,7 @@ public class LevelLockSwitch : MonoBehaviour {
 
 	void OnEnable(){
 		if( isLock ){
-			icon = transform.parent.gameObject;
+			icon = transform.parent.GetChild(1).gameObject;
 			levelNumber = int.Parse(transform.parent.gameObject.name.Remove(0,6))-1;
 		}else{
 			// Assumes the icon is the button's second child.
@@ -30,7 +30,7 @@ public class LevelLockSwitch : MonoBehaviour {
 				icon.SetActive(true);
 				gameObject.SetActive(false);
 			}else{
-				icon.SetActive(false);
+				icon.SetActive(true);
 			}
 			
 		}else{
@@ -38,7 +38,7 @@ public class LevelLockSwitch : MonoBehaviour {
 				icon.SetActive(false);
 				gameObject.SetActive(true);
 			}else{
-				icon.SetActive(true);
+				icon.SetActive(false);
 				
 			}
 		}

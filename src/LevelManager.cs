@@ -56,6 +56,14 @@ public class LevelManager : MonoBehaviour {
 		for(int a = 0; a < levelProgAI.Length; a++){
 			levelProgAI[a] = levelProgAIParent.transform.GetChild(a).GetComponent<UISlider>();
 		}
+		string currentScene = Application.loadedLevelName;
+		// Scene names are expected to carry a six-character prefix followed by the level number;
+		// int.Parse throws on any other name. The number is 1-based, so GlobalVars.iCurrentLevel
+		// becomes levelNum - 1 only when unset (negative).
+		int levelNum = int.Parse(currentScene.Remove(0,6));
+		if(GlobalVars.iCurrentLevel < 0){
+			GlobalVars.iCurrentLevel = levelNum - 1;
+		}
 		// Levels 4, 10, 16, 22 and 28 are timed crush challenges with no AI; the GlobalVars copies
 		// of the targets are what other scripts read.
 		if(GlobalVars.iCurrentLevel == 4 || GlobalVars.iCurrentLevel == 10 || GlobalVars.iCurrentLevel == 16 ||
@@ -132,14 +140,6 @@ public class LevelManager : MonoBehaviour {
 			for(int a = 0; a < goAIVehicles.Length; a++){
 				goAIVehicles[a] = (GameObject)Instantiate(AIVehicles[a], Vector3.zero, Quaternion.identity);
 			}
-		}
-		string currentScene = Application.loadedLevelName;
-		// Scene names are expected to carry a six-character prefix followed by the level number;
-		// int.Parse throws on any other name. The number is 1-based, so GlobalVars.iCurrentLevel
-		// becomes levelNum - 1 only when unset (negative).
-		int levelNum = int.Parse(currentScene.Remove(0,6));
-		if(GlobalVars.iCurrentLevel < 0){
-			GlobalVars.iCurrentLevel = levelNum - 1;
 		}
 		// SetupRamps destroys the rider spawned above and spawns the selected one, so the spawn at
 		// the top only has to provide a valid goPlayer and tStigma.

@@ -30,7 +30,7 @@ public class SmoothFollow : MonoBehaviour {
 	    currentRotationAngle = Mathf.LerpAngle (currentRotationAngle, wantedRotationAngle, rotationDamping * Time.deltaTime);
 	
 	    // Damp the height
-	    currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping/2.0f);
+	    currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 	
 	    
 	    // Convert the angle into a rotation

@@ -60,6 +60,15 @@ public class RaceTests
 	}
 
 	[Fact]
+	public void TheCameraHeightLagsBehindTheRiderDownADrop()
+	{
+		float[] y = Regex.Matches(new Game().Run(ToLevel(1, Go, "frames 410", "tree Main Camera", "tree CameraTarget", "frames 20", "tree Main Camera", "tree CameraTarget")),
+			@"(Main Camera|CameraTarget) \[\w+\] \(-?[\d.]+, (-?[\d.]+),").Select(m => float.Parse(m.Groups[2].Value, CultureInfo.InvariantCulture)).ToArray();
+		Assert.True(y[3] < y[1]);
+		Assert.True(y[2] - y[3] > y[0] - y[1]);
+	}
+
+	[Fact]
 	public void LandingWithAStuntHeldCrashesAndRespawnReturnsToTheCheckpointWithItsMoney()
 	{
 		string output = new Game().Run(ToLevel(1, Go, ToThirdDrop, "send GameController PressStunt2", "frames 60", "tree Crashed", "tree Money",
@@ -186,6 +195,7 @@ public class RaceTests
 		game.Save("CoinsCollected=199");
 		string output = game.Run(ToLevel(1, Go, "frames 300", "tree AchievementUnlock(Clone)"));
 		Assert.Contains("Achievement4 [Untagged]", output);
+		Assert.Contains("AchievementUnlock(Clone) [Untagged] (0.00, 0.00, 0.00)\n  AchievementHolder [Untagged] (0.00, -150.00, 0.00)", output);
 		Assert.Equal(1, game.SavedInt("Achievement_3"));
 	}
 }

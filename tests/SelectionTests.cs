@@ -30,7 +30,9 @@ public class SelectionTests
 		Assert.Contains("Star2 [Untagged] (-300.00, 0.00, 0.00) texture=True", trees[1]);
 		Assert.Contains("Star3 [Untagged] (-300.00, 0.00, 0.00) texture=False", trees[1]);
 		Assert.DoesNotContain("Level_Lock", trees[2]);
+		Assert.Contains("Icon", trees[2]);
 		Assert.Contains("Level_Lock", trees[3]);
+		Assert.DoesNotContain("Icon", trees[3]);
 	}
 
 	[Fact]
