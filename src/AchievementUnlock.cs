@@ -36,8 +36,8 @@ public class AchievementUnlock : MonoBehaviour
 	
 	private IEnumerator AchievementAnimation()
 	{
-		// Slides 10 units per frame, so it stops at the first step at or below -150, not exactly
-		// on it.
+		// Slides 10 units per frame, so it stops at the first step at or below -150, and is then
+		// set exactly on it.
 		while (achievementHolder.transform.localPosition.y > -150)
 		{
 			achievementHolder.transform.localPosition -= new Vector3(0, 10, 0);
