@@ -14,14 +14,13 @@ public class AITrigger : MonoBehaviour
 
 		void OnTriggerEnter (Collider obj)
 		{
-				string str = obj.tag;
-				if (str == "AIStatusChange") {
+				if (obj.tag == "AIStatusChange") {
 						StartCoroutine (StopAndMove ());
-				} else if (str == "Boost" && obj.name.Contains ("AutoBoost")) {
+				} else if (obj.tag == "Boost" && obj.name.Contains ("AutoBoost")) {
 						// Only Boost-tagged colliders whose name contains "AutoBoost" boost, and
 						// they need an AutoBoost component.
 						aiVehicleController.ActivateAutoBoost (obj.GetComponent<AutoBoost> ().boostDuration);
-				} else if (str == "Finish") {
+				} else if (obj.tag == "Finish") {
 						aiVehicleController.isControllable = false;
 						aiVehicleController.bFinished = true;
 						// High drag brings the finished AI vehicle to a stop.

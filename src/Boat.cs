@@ -16,8 +16,7 @@ public class Boat : MonoBehaviour {
 	void Start () {
 		// Random height between -1500 and -450 in local units.
 		transform.localPosition = new Vector3 (transform.localPosition.x, Random.Range (y_Min, y_Max) * yMultiplier, transform.localPosition.z);
-		int rando = Random.Range (0, 2);
-		if (rando == 0)
+		if (Random.Range (0, 2) == 0)
 		{
 			transform.eulerAngles = new Vector3(0, 0, 0);
 		}

@@ -34,7 +34,6 @@ public class CameraTarget : MonoBehaviour {
 		float tempTime = 0f;
 		
 		Vector3 iniPos = transform.localPosition;
-		Vector3 tarPos = newPos;
 		
 		float iniDist = scriptSmoothFollow.distance;
 		float iniHeight = scriptSmoothFollow.height;
@@ -46,7 +45,7 @@ public class CameraTarget : MonoBehaviour {
 			tempTime += Time.deltaTime;
 			// t can overshoot 1 on the last frame; Lerp clamps it.
 			t = tempTime / 0.8f;
-			transform.localPosition = Vector3.Lerp (iniPos, tarPos, t);
+			transform.localPosition = Vector3.Lerp (iniPos, newPos, t);
 
 			scriptSmoothFollow.distance = Mathf.Lerp (iniDist, camDist, t * 2);
 			scriptSmoothFollow.height = Mathf.Lerp (iniHeight, camHeight, t * 2);
@@ -67,7 +66,6 @@ public class CameraTarget : MonoBehaviour {
 		float tempTime = 0f;
 		
 		Vector3 iniPos = transform.localPosition;
-		Vector3 tarPos = newPos;
 		
 		float iniDist = scriptSmoothFollow.distance;
 		float iniHeight = scriptSmoothFollow.height;
@@ -86,7 +84,7 @@ public class CameraTarget : MonoBehaviour {
 		{
 			tempTime += Time.deltaTime;
 			t = tempTime / duration;
-			transform.localPosition = Vector3.Lerp (iniPos, tarPos, t);
+			transform.localPosition = Vector3.Lerp (iniPos, newPos, t);
 			
 			// Distance settles in a third of the duration and height in half.
 			scriptSmoothFollow.distance = Mathf.Lerp (iniDist, camDist, t * 3);

@@ -30,8 +30,7 @@ public class DailyBonus : MonoBehaviour
 
     private void IsAdready()
     {
-        bool bready = MonoSingleton<ADManager>.Instance.IsAdReady(AdNames[0]);
-        ClaimDoubleBtn.gameObject.SetActive(bready);
+        ClaimDoubleBtn.gameObject.SetActive(MonoSingleton<ADManager>.Instance.IsAdReady(AdNames[0]));
 
     }
     //播放广告

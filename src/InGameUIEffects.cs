@@ -51,9 +51,7 @@ public class InGameUIEffects : MonoBehaviour
 		{
 			yield return null;
 		}
-		VehicleController vc = GameObject.FindGameObjectWithTag("Player").GetComponent<VehicleController>();
-		
-		vc.BoostPicked();
+		GameObject.FindGameObjectWithTag("Player").GetComponent<VehicleController>().BoostPicked();
 		
 		boostIcon.transform.localScale = Vector3.one / 2;
 		

@@ -108,8 +108,7 @@ public class LevelEndMenuScript : MonoBehaviour {
 	}
 	private void IsAdready()
 	{
-		bool isReady = ADManager.Instance.IsAdReady(AdNames[0]);
-		if (isReady)
+		if (ADManager.Instance.IsAdReady(AdNames[0]))
 		{
 			check_success();
 		}

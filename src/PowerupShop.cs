@@ -26,8 +26,7 @@ public class PowerupShop : MonoBehaviour
     void IsAdready()
 	{
 		// A free power-up is offered only when the rewarded ad is ready.
-		bool flag = MonoSingleton<ADManager>.Instance.IsAdReady(AdNames[0]);
-		if (flag)
+		if (MonoSingleton<ADManager>.Instance.IsAdReady(AdNames[0]))
 		{
 			check_success();
 		}
