@@ -33,8 +33,8 @@ public class AchievementsManager : MonoBehaviour
 		{
 			bAchievements[index] = true;
 		
-			GameObject temp = Instantiate(unlockPrefab, GameObject.Find("UI Root").transform.position, unlockPrefab.transform.rotation) as GameObject;
-			temp.GetComponent<AchievementUnlock>().UnlockAchievement(index);
+			GameObject banner = Instantiate(unlockPrefab, GameObject.Find("UI Root").transform.position, unlockPrefab.transform.rotation) as GameObject;
+			banner.GetComponent<AchievementUnlock>().UnlockAchievement(index);
 			
 			
 			playerPrefsData.SetAchievementStatus(index, true);

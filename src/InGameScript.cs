@@ -242,12 +242,12 @@ public class InGameScript : MonoBehaviour
     public void SoundMuteOrOpen(bool active)
     {
         // Mutes every AudioSource in the scene, not only the game's own sounds.
-        var _sound = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
-        foreach (AudioSource sound in _sound)
+        var sounds = FindObjectsOfType(typeof(AudioSource)) as AudioSource[];
+        foreach (AudioSource sound in sounds)
         {
             sound.mute = active;
         }
-        Debug.Log("ADManager:sound->mute" + _sound.Length);
+        Debug.Log("ADManager:sound->mute" + sounds.Length);
     }
 	
 	public void Resume()

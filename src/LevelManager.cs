@@ -319,24 +319,24 @@ public class LevelManager : MonoBehaviour {
 			spawnPoints[2] = playerPos - new Vector3(spawnOffset * 2, 0, -0.6f);
 			spawnPoints[3] = playerPos - new Vector3(spawnOffset * 3, 0, -0.7f);
 			
-			float[] iSpeed = new float[4];
+			float[] aiSpeed = new float[4];
 
 			SetAISpeedLimits ();
 			// Slot 0 gets the fastest range; the shuffle below then mixes which rider gets which
 			// speed.
-			for (int a = 0; a < iSpeed.Length; a++) {
-				iSpeed [a] = Random.Range (aiSpeedMin [a], aiSpeedMax [a]);
+			for (int a = 0; a < aiSpeed.Length; a++) {
+				aiSpeed [a] = Random.Range (aiSpeedMin [a], aiSpeedMax [a]);
 			}
 			
-			for (int a = 0; a < iSpeed.Length; a++) {
+			for (int a = 0; a < aiSpeed.Length; a++) {
 				// Random.Range with int arguments excludes the max, so j is always below a and
 				// slot 0 is never swapped with itself; a is 0 only on the first pass, where
 				// Range(0,0) returns 0.
 				int j = Random.Range (0, a);
 				if (j != a) {
-					float tmp = iSpeed [a];
-					iSpeed [a] = iSpeed [j];
-					iSpeed [j] = tmp;
+					float tmp = aiSpeed [a];
+					aiSpeed [a] = aiSpeed [j];
+					aiSpeed [j] = tmp;
 				}
 				j = Random.Range (0, a);
 				if (j != a) {
@@ -351,7 +351,7 @@ public class LevelManager : MonoBehaviour {
 			for (int a = 0; a < AIVehicles.Length; a++) {
 				goAIVehicles [a] = (GameObject)Instantiate (AIVehicles [a], spawnPoints [a], AIVehicles [a].transform.rotation);
 				goAIVehicles [a].SetActive (true);
-				goAIVehicles [a].GetComponent<AIVehicleController> ().speed = iSpeed [a];
+				goAIVehicles [a].GetComponent<AIVehicleController> ().speed = aiSpeed [a];
 			}
 		}
 		checkRacePosition = true;

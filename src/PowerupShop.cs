@@ -46,15 +46,15 @@ public class PowerupShop : MonoBehaviour
 			}
 		});
 	}
-    int dJState;
+    int freePowerup;
 	void check_success()
 	{
 		Debug.Log("home_mfzs_check_success");
 		// Picks which single free button to show; video_success reads the same value to decide
 		// which reward to grant.
-		dJState = Random.Range(0, 2);
+		freePowerup = Random.Range(0, 2);
 
-		if (dJState == 0)
+		if (freePowerup == 0)
 		{
 			FreeBoostBtn.gameObject.SetActive(true);
 			FreeMagnetBtn.gameObject.SetActive(false);
@@ -75,7 +75,7 @@ public class PowerupShop : MonoBehaviour
 	void video_success()
 	{
 
-		if (dJState == 0)
+		if (freePowerup == 0)
 		{
             FreeBoostBtnSucceCallBack();
         }
