@@ -18,7 +18,7 @@ public class AchievementsManager : MonoBehaviour
 	{
 		playerPrefsData = GameObject.FindGameObjectWithTag("Cake").GetComponent<PlayerPrefsData>();
 		
-		for (int i = 0; i < 15; i++)
+		for (int i = 0; i < bAchievements.Length; i++)
 		{
 			bAchievements[i] = playerPrefsData.GetAchievementStatus(i);
 		}
@@ -92,7 +92,7 @@ public class AchievementsManager : MonoBehaviour
 		int starCount = 0;
 		
 		// Thirty levels with three stars each, so 90 is every star.
-		for (int i = 0; i < 30; i++)
+		for (int i = 0; i < GlobalVars.iMaxLevel; i++)
 		{
 			for (int j = 0; j < 3; j++)
 			{

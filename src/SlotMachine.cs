@@ -174,25 +174,25 @@ public class SlotMachine : MonoBehaviour {
 	{
 		StartCoroutine (DisplayPrize ());
 		
-		switch ((int) rollImages[0])
+		switch (rollImages[0])
 		{
-		case 0:
+		case RollImages.Coin:
 			// Coin prize scales with progress, e.g. level 12 gives 250 * 12 = 3000 coins.
 			playerPrefsData.IncrementTotalMoney (250 * playerPrefsData.GetUnlockedLevelCount());
 			break;
-		case 1:
+		case RollImages.PowerMagnet:
 			playerPrefsData.SetFreePowerMagnetStatus(true);
 			break;
-		case 2:
+		case RollImages.PowerBoost:
 			playerPrefsData.SetFreePowerBoostStatus(true);
 			break;
-		case 3:
+		case RollImages.FreeUpgrade:
 			playerPrefsData.SetFreeUpgradeStatus(true);
 			break;
-		case 4:
+		case RollImages.SuperTruck1:
 			playerPrefsData.SetFreeSuperTruck1Status(true);
 			break;
-		case 5:
+		case RollImages.SuperTruck2:
 			playerPrefsData.SetFreeSuperTruck2Status(true);
 			break;
 		}

@@ -125,7 +125,7 @@ public class VehicleController : MonoBehaviour {
 	}
 
 	void StuntPerformed(int stunt){
-		taskManager.IncrementTaskCounter ((TaskList)((int)TaskList.Stunt1 + stunt));
+		taskManager.IncrementTaskCounter (TaskList.Stunt1 + stunt);
 		playerPrefsData.IncrementStuntsPerformed ();
 		achievementsManager.CheckStuntAchievements ();
 		inGameScript.ActivatePopup (stunt);
