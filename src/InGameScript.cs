@@ -46,9 +46,6 @@ public class InGameScript : MonoBehaviour
 	{
 		menuState = MenuState.InGame;
 		
-        
-		menuState = MenuState.InGame;
-		
 		playerPrefsData = GameObject.FindGameObjectWithTag("Cake").GetComponent<PlayerPrefsData>();
 		soundEffects = GameObject.FindGameObjectWithTag("Sound").GetComponent<SoundEffects>();
 		

@@ -26,7 +26,6 @@ public class MainMenuScript : MonoBehaviour {
 
 	void Start () {
 		menuState = MenuState.MainMenu;
-		menuState = MenuState.MainMenu;
 		playerPrefsData = GameObject.FindGameObjectWithTag("Cake").GetComponent<PlayerPrefsData>();
 		soundEffects = GameObject.FindGameObjectWithTag("Sound").GetComponent<SoundEffects>();
 		exitMenu.gameObject.SetActive(false);

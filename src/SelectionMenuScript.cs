@@ -25,7 +25,6 @@ public class SelectionMenuScript : MonoBehaviour {
 	void Start ()
 	{
 		menuState = MenuState.PlayerSelection;
-		menuState = MenuState.PlayerSelection;
 		playerPrefsData = GameObject.FindGameObjectWithTag("Cake").GetComponent<PlayerPrefsData>();
 		soundEffects = GameObject.FindGameObjectWithTag("Sound").GetComponent<SoundEffects>();
 					
