@@ -22,7 +22,7 @@ public class LevelLockStatus : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Names are a six-character prefix then a one-based number, so "Level7" gives index 6; a child
+	/// Names are a six-character prefix then a one-based number, so "Level_7" gives index 6; a child
 	/// named with the prefix plus "Lock" reads its parent's name instead.
 	/// </summary>
 	void OnEnable(){
