@@ -31,7 +31,7 @@ public class CameraTarget : MonoBehaviour {
 	IEnumerator CameraMove (Vector3 newPos, float camDist, float camHeight, float camRot)
 	{
 		float t = 0f;
-		float tempTime = 0f;
+		float elapsed = 0f;
 		
 		Vector3 iniPos = transform.localPosition;
 		
@@ -42,9 +42,9 @@ public class CameraTarget : MonoBehaviour {
 		
 		while (t < 1f)
 		{
-			tempTime += Time.deltaTime;
+			elapsed += Time.deltaTime;
 			// t can overshoot 1 on the last frame; Lerp clamps it.
-			t = tempTime / 0.8f;
+			t = elapsed / 0.8f;
 			transform.localPosition = Vector3.Lerp (iniPos, newPos, t);
 
 			scriptSmoothFollow.distance = Mathf.Lerp (iniDist, camDist, t * 2);
@@ -63,7 +63,7 @@ public class CameraTarget : MonoBehaviour {
 	IEnumerator CameraStunt (Vector3 newPos, float camDist, float camHeight, float camRot, float duration)
 	{
 		float t = 0f;
-		float tempTime = 0f;
+		float elapsed = 0f;
 		
 		Vector3 iniPos = transform.localPosition;
 		
@@ -82,8 +82,8 @@ public class CameraTarget : MonoBehaviour {
 		
 		while (t < 1f)
 		{
-			tempTime += Time.deltaTime;
-			t = tempTime / duration;
+			elapsed += Time.deltaTime;
+			t = elapsed / duration;
 			transform.localPosition = Vector3.Lerp (iniPos, newPos, t);
 			
 			// Distance settles in a third of the duration and height in half.
